@@ -1,0 +1,217 @@
+using Autodesk.AutoCADM.Interop.ManagedWrapper;
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Windows.Input;
+
+namespace Autodesk.AutoCADM.Interop.Ribbon
+{
+	public partial class ConfigFilletSizeCmd : ICommand
+	{
+		private EventHandler _canExecuteChanged;
+
+		/// <summary>
+		/// Starts enabled until SetCanExecute(false) is called.
+		/// </summary>
+		private bool mCanExecute = true;
+
+		public virtual event EventHandler CanExecuteChanged
+		{
+			add
+			{
+				_canExecuteChanged = (EventHandler)Delegate.Combine(_canExecuteChanged, value);
+			}
+			remove
+			{
+				_canExecuteChanged = (EventHandler)Delegate.Remove(_canExecuteChanged, value);
+			}
+		}
+
+		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		{
+			// Local copy keeps the null check and the invoke on the same delegate list.
+			EventHandler p = _canExecuteChanged;
+			if (p != null)
+			{
+				p(value0, value1);
+			}
+		}
+
+		public virtual bool CanExecute(object parameter)
+		{
+			return mCanExecute;
+		}
+
+		public void SetCanExecute(bool value)
+		{
+			if (mCanExecute != value)
+			{
+				mCanExecute = value;
+				raise_CanExecuteChanged(this, EventArgs.Empty);
+			}
+		}
+	}
+
+	public partial class SpecifyFilletSizeCmd : ICommand
+	{
+		private EventHandler _canExecuteChanged;
+
+		private bool mCanExecute = true;
+
+		public virtual event EventHandler CanExecuteChanged
+		{
+			add
+			{
+				_canExecuteChanged = (EventHandler)Delegate.Combine(_canExecuteChanged, value);
+			}
+			remove
+			{
+				_canExecuteChanged = (EventHandler)Delegate.Remove(_canExecuteChanged, value);
+			}
+		}
+
+		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		{
+			EventHandler p = _canExecuteChanged;
+			if (p != null)
+			{
+				p(value0, value1);
+			}
+		}
+
+		public virtual bool CanExecute(object parameter)
+		{
+			return mCanExecute;
+		}
+
+		/// <summary>
+		/// Notifies only when the value actually changes.
+		/// </summary>
+		public void SetCanExecute(bool value)
+		{
+			if (mCanExecute != value)
+			{
+				mCanExecute = value;
+				raise_CanExecuteChanged(this, EventArgs.Empty);
+			}
+		}
+	}
+
+	public partial class AmFilletTab : System.ComponentModel.INotifyPropertyChanged, System.IDisposable
+	{
+		private PropertyChangedEventHandler _propertyChanged;
+
+		private ConfigFilletSizeCmd m_configFilletSize;
+
+		private SpecifyFilletSizeCmd m_specifyFilletSize;
+
+		/// <summary>
+		/// Single shared tab, created on first access without locking.
+		/// </summary>
+		private static AmFilletTab m_instance = null;
+
+		public static AmFilletTab Instance
+		{
+			get
+			{
+				if (m_instance == null)
+				{
+					m_instance = new AmFilletTab();
+				}
+				return m_instance;
+			}
+		}
+
+		/// <summary>
+		/// Private so bindings go through Instance and share the same commands.
+		/// </summary>
+		private AmFilletTab()
+		{
+			m_configFilletSize = new ConfigFilletSizeCmd();
+			m_specifyFilletSize = new SpecifyFilletSizeCmd();
+		}
+
+		public void OnPropertyChanged(string propName)
+		{
+			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+		}
+
+		public virtual event PropertyChangedEventHandler PropertyChanged
+		{
+			add
+			{
+				_propertyChanged = (PropertyChangedEventHandler)Delegate.Combine(_propertyChanged, value);
+			}
+			remove
+			{
+				_propertyChanged = (PropertyChangedEventHandler)Delegate.Remove(_propertyChanged, value);
+			}
+		}
+
+		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		{
+			PropertyChangedEventHandler p = _propertyChanged;
+			if (p != null)
+			{
+				p(value0, value1);
+			}
+		}
+
+		/// <summary>
+		/// Refreshes the list before the current size so a bound combo box can select from
+		/// up-to-date items.
+		/// </summary>
+		public void UpdateUI()
+		{
+			OnPropertyChanged("FilletSizeList");
+			OnPropertyChanged("CurrentFilletSize");
+		}
+
+		public void UpdateFilletSize()
+		{
+			string propName = "CurrentFilletSize";
+			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+		}
+
+		public void UpdateFilletSizeList()
+		{
+			string propName = "FilletSizeList";
+			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+		}
+
+		public void UpdateSpecifySizeButtonState()
+		{
+			// Tells bindings to re-read IsSpecifyFilletSizeAllowed; the command objects' own
+			// CanExecute is not changed by this.
+			string propName = "IsSpecifyFilletSizeAllowed";
+			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+		}
+
+		public ObservableCollection<string> FilletSizeList
+		{
+			get
+			{
+				// Rebuilt on every read; raise FilletSizeList after the sizes change so bindings
+				// fetch it again.
+				return loadFilletSizeList();
+			}
+		}
+
+		public ICommand ConfigFilletSize => m_configFilletSize;
+
+		public ICommand SpecifyFilletSize => m_specifyFilletSize;
+
+		protected virtual void Dispose(bool disposing)
+		{
+		}
+
+		/// <summary>
+		/// Does not clear m_instance; the singleton stays reachable after disposal.
+		/// </summary>
+		public void Dispose()
+		{
+			Dispose(disposing: true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using Autodesk.AutoCADM.Interop;
+using Autodesk.AutoCADM.Interop.ManagedWrapper;
+using Microsoft.Win32;
+using System.Runtime.CompilerServices;
+
+namespace Autodesk.AutoCADM.Interop.Windows
+{
+	public class RegUtil
+	{
+		/// <summary>
+		/// True when Module1.yc() returns nonzero; the value is read again on every access, nothing
+		/// is cached.
+		/// </summary>
+		public static bool IsIvInstalled
+		{
+			get
+			{
+				int installed;
+				if (Module1.yc() == 0)
+				{
+					installed = 0;
+				}
+				else
+				{
+					installed = 1;
+				}
+				// Any nonzero result counts as installed, including negative values.
+				bool result = installed != 0;
+				return result;
+			}
+		}
+	}
+}

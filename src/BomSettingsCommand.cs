@@ -15,6 +15,11 @@ public partial class BomSettingsCommand : ICommand
         eventHandler?.Invoke(value0, value1);
     }
 
+    public virtual void Execute(object parameter)
+    {
+        Module1.OpenSettingsPage(Module1.GetActiveDocument(), "BOM");
+    }
+
     public virtual bool CanExecute(object parameter)
     {
         return m_bCanExecute;

@@ -8,6 +8,11 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
 {
     public sealed class AcmDbRef : DisposableWrapper
     {
+        public AcmDbRef(nint unmanagedPointer, bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+        }
+
         public DBObject GetObject()
         {
             unsafe

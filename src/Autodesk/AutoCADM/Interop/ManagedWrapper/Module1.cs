@@ -18,6 +18,18 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
             return (ErrCode)(*(int*)pt);
         }
     }
+
+    /// <summary>
+    /// Status of a native geometry call; the values are the native codes.
+    /// </summary>
+    public enum ErrCode
+    {
+        eOk = 0,
+        eFail = 1,
+        eInvalidInput = 2,
+        eOutOfMemory = 3,
+        eNotImplemented = 4,
+    }
 }
 namespace Autodesk.AutoCADM.Interop
 {
@@ -67,6 +79,24 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
         private unsafe AcRxValue* m_ImpVariant;
 
         private bool m_bIsFlaggedEmpty;
+
+        /// <summary>
+        /// Each constructor builds the 32-byte native value that DeleteImpVariant destroys and frees.
+        /// </summary>
+        public unsafe ValVariant([MarshalAs(UnmanagedType.U1)] bool value)
+        {
+            m_ImpVariant = Module1.AcRxValueConstruct((AcRxValue*)Module1.@new(32uL), value);
+        }
+
+        public unsafe ValVariant(int value)
+        {
+            m_ImpVariant = Module1.AcRxValueConstruct((AcRxValue*)Module1.@new(32uL), value);
+        }
+
+        public unsafe ValVariant(double value)
+        {
+            m_ImpVariant = Module1.AcRxValueConstruct((AcRxValue*)Module1.@new(32uL), value);
+        }
 
         private unsafe void DeleteImpVariant()
         {
@@ -203,6 +233,11 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
 
     public partial class ColumnProperties : DisposableWrapper
     {
+        public ColumnProperties(nint unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+            : base(unmanagedPointer, autoDelete)
+        {
+        }
+
         public unsafe void CopyFrom(ColumnProperties colProp)
         {
             // colProp must not be null; its native object is copied into this one, overwriting it.
@@ -468,6 +503,12 @@ namespace MgdInterop
 {
     public partial class MgdApp : IExtensionApplication
     {
+        public virtual void Initialize()
+        {
+            // Runs when the host loads the extension so the native side sets up what it needs.
+            Module1.InitApp();
+        }
+
         public virtual void Terminate()
         {
             // Runs when the extension unloads so the native side releases what it allocated.

@@ -53,6 +53,16 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 		}
 
 		/// <summary>
+		/// The host's size dialog edits both lists, so the ribbon reads both again.
+		/// </summary>
+		public virtual void Execute(object parameter)
+		{
+			Module1.configChamferSizes();
+			AmChamferTab.Instance.UpdateChamferSize1List();
+			AmChamferTab.Instance.UpdateChamferSize2List();
+		}
+
+		/// <summary>
 		/// Raises CanExecuteChanged only on a real change, so repeated calls with the same value do
 		/// not make WPF re-query the command.
 		/// </summary>
@@ -98,6 +108,13 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			return mCanExecute;
 		}
 
+		public virtual void Execute(object parameter)
+		{
+			// The host prompts for the size in the drawing.
+			Module1.specifyChamferSize1();
+			AmChamferTab.Instance.UpdateChamferSize1();
+		}
+
 		public void SetCanExecute(bool value)
 		{
 			if (mCanExecute != value)
@@ -138,6 +155,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 		public virtual bool CanExecute(object parameter)
 		{
 			return mCanExecute;
+		}
+
+		public virtual void Execute(object parameter)
+		{
+			Module1.specifyChamferSize2();
+			AmChamferTab.Instance.UpdateChamferSize2();
 		}
 
 		public void SetCanExecute(bool value)
@@ -274,6 +297,54 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 				return loadChamferLengthList();
 			}
 		}
+
+		/// <summary>
+		/// Where the mode takes an angle, the second size is an angle and its choices are the
+		/// angles, kept in m_chamferAngleList.
+		/// </summary>
+		public ObservableCollection<string> ChamferSize2List
+		{
+			get
+			{
+				if (!Module1.isChamferAngleMode())
+				{
+					return loadChamferLengthList();
+				}
+				m_chamferAngleList = new ObservableCollection<string>(Module1.getChamferAngleList());
+				return m_chamferAngleList;
+			}
+		}
+
+		private ObservableCollection<string> loadChamferLengthList()
+		{
+			return new ObservableCollection<string>(Module1.getChamferLengthList());
+		}
+
+		public int ChamferMode
+		{
+			get { return Module1.getChamferMode(); }
+			set { Module1.setChamferMode(value); }
+		}
+
+		public string CurrentChamferSize1
+		{
+			get { return Module1.getChamferSize1(); }
+			set { Module1.setChamferSize1(value); }
+		}
+
+		public string CurrentChamferSize2
+		{
+			get { return Module1.getChamferSize2(); }
+			set { Module1.setChamferSize2(value); }
+		}
+
+		public int CurrentDimensionRepresentation
+		{
+			get { return Module1.getChamferDimRepresentation(); }
+			set { Module1.setChamferDimRepresentation(value); }
+		}
+
+		public bool IsSpecifyChamferSizeAllowed => Module1.isSpecifyChamferSizeAllowed();
 
 		public ICommand ConfigChamSize => m_configChamSize;
 

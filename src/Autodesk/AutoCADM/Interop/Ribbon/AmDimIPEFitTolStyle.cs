@@ -5,8 +5,6 @@ using Autodesk.AutoCAD.Runtime;
 using System.Windows.Media.Imaging;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.EditorInput;
-using Autodesk.AutoCAD.Colors;
 
 namespace Autodesk.AutoCADM.Interop.Ribbon
 {

@@ -411,4 +411,36 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             handler?.Invoke(value0, value1);
         }
     }
+
+    /// <summary>
+    /// The editor of the active dimension; symbols go in at its current text position.
+    /// </summary>
+    public class AmDimensionEditor
+    {
+        static AmDimensionEditor m_instance;
+
+        /// <summary>
+        /// Created on first access without locking, like the ribbon tabs.
+        /// </summary>
+        public static AmDimensionEditor Instance
+        {
+            get
+            {
+                if (m_instance == null)
+                    m_instance = new AmDimensionEditor();
+                return m_instance;
+            }
+        }
+
+        AmDimensionEditor()
+        {
+        }
+
+        public void InsertSymbol(int index)
+        {
+            var dimId = Module1.getActiveDimensionId();
+            if (dimId != null)
+                Module1.insertDimSymbol(dimId, index);
+        }
+    }
 }

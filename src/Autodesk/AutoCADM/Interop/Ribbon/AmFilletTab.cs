@@ -42,6 +42,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			return mCanExecute;
 		}
 
+		public virtual void Execute(object parameter)
+		{
+			Module1.configFilletSizes();
+			AmFilletTab.Instance.UpdateFilletSizeList();
+		}
+
 		public void SetCanExecute(bool value)
 		{
 			if (mCanExecute != value)
@@ -82,6 +88,13 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 		public virtual bool CanExecute(object parameter)
 		{
 			return mCanExecute;
+		}
+
+		public virtual void Execute(object parameter)
+		{
+			// The host prompts for the size in the drawing.
+			Module1.specifyFilletSize();
+			AmFilletTab.Instance.UpdateFilletSize();
 		}
 
 		/// <summary>
@@ -196,6 +209,19 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 				return loadFilletSizeList();
 			}
 		}
+
+		private ObservableCollection<string> loadFilletSizeList()
+		{
+			return new ObservableCollection<string>(Module1.getFilletSizeList());
+		}
+
+		public string CurrentFilletSize
+		{
+			get { return Module1.getFilletSize(); }
+			set { Module1.setFilletSize(value); }
+		}
+
+		public bool IsSpecifyFilletSizeAllowed => Module1.isSpecifyFilletSizeAllowed();
 
 		public ICommand ConfigFilletSize => m_configFilletSize;
 

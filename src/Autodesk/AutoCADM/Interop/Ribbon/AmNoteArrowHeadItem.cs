@@ -3,14 +3,20 @@ using System;
 namespace Autodesk.AutoCADM.Interop.Ribbon
 {
     /// <summary>
-    /// Read-only description of one arrowhead choice. No member sets the fields, so Name stays null
-    /// and Image and Type keep their default values.
+    /// Read-only description of one arrowhead choice; the constructor sets all three fields.
     /// </summary>
     public class AmNoteArrowHeadItem
     {
         private string mArrowHeadName;
         private int mArrowHeadImage;
         private Acm.ArrowType mArrowType;
+
+        public AmNoteArrowHeadItem(string name, int image, Acm.ArrowType type)
+        {
+            mArrowHeadName = name;
+            mArrowHeadImage = image;
+            mArrowType = type;
+        }
 
         public string Name
         {

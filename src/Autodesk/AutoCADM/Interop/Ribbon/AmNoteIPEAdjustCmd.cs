@@ -248,6 +248,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             if (null != handler)
                 handler(sender, e);
         }
+        public virtual void Execute(object parameter)
+        {
+            int nValue = Convert.ToInt32(CommandUtil.GetParameterValue(parameter));
+            Module1.DoSetFlowAlignment(Module1.GetActiveDocument(), nValue);
+            Ribbon.AmNoteIPETab.Instance.OnPropertyChanged("FlowAlignment");
+        }
         public virtual bool CanExecute(object parameter)
         {
             return mCanExecute;

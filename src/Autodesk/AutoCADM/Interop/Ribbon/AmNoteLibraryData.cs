@@ -10,19 +10,19 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
     /// </summary>
     public class AmNoteLibraryData : IDisposable
     {
-        private Collection<SymbolLibraryServer.SymbolLibDatum> m_symbolDatum;
+        private Collection<SymbolLibDatum> m_symbolDatum;
         private Collection<string> m_categoryNames;
 
         public AmNoteLibraryData()
         {
-            m_symbolDatum = new Collection<SymbolLibraryServer.SymbolLibDatum>();
+            m_symbolDatum = new Collection<SymbolLibDatum>();
             m_categoryNames = new Collection<string>();
         }
 
         /// <summary>
         /// The live collection is returned, not a copy, so callers fill and clear it directly.
         /// </summary>
-        public Collection<SymbolLibraryServer.SymbolLibDatum> LibraryItems
+        public Collection<SymbolLibDatum> LibraryItems
         {
             get
             {

@@ -55,6 +55,11 @@ public partial class BalloonSettingsCommand : ICommand
         EventHandler handler = CanExecuteChanged;
         handler?.Invoke(value0, value1);
     }
+    public virtual void Execute(object parameter)
+    {
+        Module1.OpenSettingsPage(Module1.GetActiveDocument(), "Balloon");
+    }
+
     public virtual bool CanExecute(object parameter)
     {
         return m_bCanExecute;

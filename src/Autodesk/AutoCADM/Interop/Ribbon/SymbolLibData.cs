@@ -55,6 +55,18 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 		public bool IsDefault => mIsDefault;
 
 		public int RefCount => mRefCount;
+
+		/// <summary>
+		/// Releases the bitmap once; HBMP is empty afterwards.
+		/// </summary>
+		public void DeleteBMP()
+		{
+			if (mHBmp != IntPtr.Zero)
+			{
+				Module1.DeleteObject(mHBmp);
+				mHBmp = IntPtr.Zero;
+			}
+		}
 	}
 
 	public class RecentLibSymbols

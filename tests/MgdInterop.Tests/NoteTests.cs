@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCADM.Interop.Ribbon;
 using Xunit;
@@ -16,37 +15,29 @@ namespace MgdInterop.Tests
             var note = new Note();
             Document doc = Open(new Document { Note = note });
             var raised = new List<string>();
-            PropertyChangedEventHandler record = (s, e) => raised.Add(e.PropertyName);
-            AmNoteIPETab.Instance.PropertyChanged += record;
-            try
-            {
-                Click(new AmNoteIPEAddSubSymbolCmd());
-                Click(new AmNoteIPEAddSubSymbolCmd());
-                Click(new AmNoteIPENextSubSymbolCmd());
-                Click(new AmNoteIPENextSubSymbolCmd());
-                Click(new AmNoteIPENextSubSymbolCmd());
-                Assert.Equal(2, note.CurrentSubSymbol);
-                Click(new AmNoteIPEPrevSubSymbolCmd());
-                Click(new AmNoteIPERemoveSubSymbolCmd());
-                Assert.Equal(2, note.SubSymbols);
-                Assert.Equal(1, note.CurrentSubSymbol);
+            AmNoteIPETab.Instance.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            Click(new AmNoteIPEAddSubSymbolCmd());
+            Click(new AmNoteIPEAddSubSymbolCmd());
+            Click(new AmNoteIPENextSubSymbolCmd());
+            Click(new AmNoteIPENextSubSymbolCmd());
+            Click(new AmNoteIPENextSubSymbolCmd());
+            Assert.Equal(2, note.CurrentSubSymbol);
+            Click(new AmNoteIPEPrevSubSymbolCmd());
+            Click(new AmNoteIPERemoveSubSymbolCmd());
+            Assert.Equal(2, note.SubSymbols);
+            Assert.Equal(1, note.CurrentSubSymbol);
 
-                Click(new AmNoteIPETextJustificationCmd(), "3");
-                Click(new AmNoteIPELeaderJustificationCmd(), 2);
-                Click(new AmNoteIPEFlowAlignmentCmd(), 1);
-                Click(new AmNoteIPEDimStyleCmd(), 4);
-                Click(new AmNoteIPEDecimalPrecisionCmd(), "5");
-                Click(new AmNoteIPEFractionalPrecisionCmd(), 6);
-                Assert.Equal(new[] { 3, 2, 1, 4, 5, 6 }, new[] { note.TextJustification, note.LeaderJustification, note.FlowAlignment, note.DimStyle, note.DecimalPrecision, note.FractionalPrecision });
-                Assert.Equal(new[] { "TextJustification", "LeaderJustification", "FlowAlignment" }, raised);
-                Assert.Equal(3, AmNoteIPETab.Instance.TextJustification);
-                Assert.Equal(2, AmNoteIPETab.Instance.LeaderJustification);
-                Assert.Equal(1, AmNoteIPETab.Instance.FlowAlignment);
-            }
-            finally
-            {
-                AmNoteIPETab.Instance.PropertyChanged -= record;
-            }
+            Click(new AmNoteIPETextJustificationCmd(), "3");
+            Click(new AmNoteIPELeaderJustificationCmd(), 2);
+            Click(new AmNoteIPEFlowAlignmentCmd(), 1);
+            Click(new AmNoteIPEDimStyleCmd(), 4);
+            Click(new AmNoteIPEDecimalPrecisionCmd(), "5");
+            Click(new AmNoteIPEFractionalPrecisionCmd(), 6);
+            Assert.Equal(new[] { 3, 2, 1, 4, 5, 6 }, new[] { note.TextJustification, note.LeaderJustification, note.FlowAlignment, note.DimStyle, note.DecimalPrecision, note.FractionalPrecision });
+            Assert.Equal(new[] { "TextJustification", "LeaderJustification", "FlowAlignment" }, raised);
+            Assert.Equal(3, AmNoteIPETab.Instance.TextJustification);
+            Assert.Equal(2, AmNoteIPETab.Instance.LeaderJustification);
+            Assert.Equal(1, AmNoteIPETab.Instance.FlowAlignment);
 
             Click(new AmNoteIPEAdjustCmd());
             Assert.Equal("Adjust", note.OpenedDialog);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCADM.Interop.Ribbon;
 using Xunit;
@@ -9,13 +8,6 @@ namespace MgdInterop.Tests
 {
     public class ChamferFilletTests
     {
-        static List<string> Record(INotifyPropertyChanged tab)
-        {
-            var raised = new List<string>();
-            tab.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
-            return raised;
-        }
-
         [Fact]
         public void ChamferTabShowsAndChangesTheHostsSettings()
         {

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Input;
 using Autodesk.AutoCAD.ApplicationServices;
 using Xunit;
@@ -21,6 +23,16 @@ namespace MgdInterop.Tests
         public static void Click(ICommand command, object value = null)
         {
             command.Execute(new RibbonItem { CommandParameter = value });
+        }
+
+        /// <summary>
+        /// The names a tab raises from now on, in order.
+        /// </summary>
+        public static List<string> Record(INotifyPropertyChanged tab)
+        {
+            var raised = new List<string>();
+            tab.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            return raised;
         }
     }
 }

@@ -14,8 +14,7 @@ namespace MgdInterop.Tests
         {
             var note = new Note();
             Document doc = Open(new Document { Note = note });
-            var raised = new List<string>();
-            AmNoteIPETab.Instance.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            List<string> raised = Record(AmNoteIPETab.Instance);
             Click(new AmNoteIPEAddSubSymbolCmd());
             Click(new AmNoteIPEAddSubSymbolCmd());
             Click(new AmNoteIPENextSubSymbolCmd());

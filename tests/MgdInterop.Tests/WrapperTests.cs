@@ -68,6 +68,7 @@ namespace MgdInterop.Tests
 
             int live = NativeHeap.Live;
             copy.Dispose();
+            copy.Dispose();
             Assert.Equal(live - 1, NativeHeap.Live);
         }
 

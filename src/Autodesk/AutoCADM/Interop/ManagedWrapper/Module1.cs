@@ -108,6 +108,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
                 // size must match the native allocation, and the destroy must come first or the
                 // value's own resources leak.
                 Module1.delete((void*)imVariant, 32uL);
+                m_ImpVariant = null;
             }
 
             // Keeps this wrapper reachable until the native delete has finished, so a finalizer

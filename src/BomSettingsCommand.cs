@@ -7,12 +7,12 @@ public partial class BomSettingsCommand : ICommand
 
     public virtual event EventHandler CanExecuteChanged;
 
-    protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+    protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
     {
         // Copying the delegate first keeps a handler removed on another thread from causing a null
         // invoke.
         EventHandler eventHandler = CanExecuteChanged;
-        eventHandler?.Invoke(value0, value1);
+        eventHandler?.Invoke(sender, e);
     }
 
     public virtual void Execute(object parameter)

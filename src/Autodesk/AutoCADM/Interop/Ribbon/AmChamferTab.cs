@@ -33,14 +33,14 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
 			// Copy to a local first so a handler removed during the call cannot null the field
 			// between the check and the invoke.
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -94,12 +94,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -143,12 +143,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -233,12 +233,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			PropertyChangedEventHandler p = _propertyChanged;
-			if (p != null)
+			PropertyChangedEventHandler handler = _propertyChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 

@@ -42,12 +42,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             return mCanExecute;
         }
 
-        protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+        protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
         {
             // Copying the delegate to a local keeps the null check and the invoke on the same
             // handler list even if subscribers change meanwhile.
             EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
         }
     }
 
@@ -82,10 +82,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             return mCanExecute;
         }
 
-        protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+        protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
         {
             EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
         }
     }
 
@@ -119,10 +119,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             return mCanExecute;
         }
 
-        protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+        protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
         {
             EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
         }
     }
 
@@ -156,10 +156,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             return mCanExecute;
         }
 
-        protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+        protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
         {
             EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
         }
     }
 
@@ -207,10 +207,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             }
         }
 
-        protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+        protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
         {
             EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
         }
     }
 
@@ -257,10 +257,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             }
         }
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
 			EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
 		}
     }
 
@@ -294,10 +294,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 
         bool mCanExecute = true;
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
 			EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
 		}
     }
 
@@ -331,10 +331,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 
         bool mCanExecute = true;
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
 			EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
 		}
     }
 
@@ -368,10 +368,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             return mCanExecute;
         }
 
-        protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+        protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
         {
             EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
         }
     }
 
@@ -405,10 +405,10 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
             return mCanExecute;
         }
 
-        protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+        protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
         {
             EventHandler handler = CanExecuteChanged;
-            handler?.Invoke(value0, value1);
+            handler?.Invoke(sender, e);
         }
     }
 

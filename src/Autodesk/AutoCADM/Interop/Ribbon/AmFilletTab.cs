@@ -27,13 +27,13 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
 			// Local copy keeps the null check and the invoke on the same delegate list.
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -76,12 +76,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -161,12 +161,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			PropertyChangedEventHandler p = _propertyChanged;
-			if (p != null)
+			PropertyChangedEventHandler handler = _propertyChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 

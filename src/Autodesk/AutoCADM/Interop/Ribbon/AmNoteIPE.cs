@@ -27,12 +27,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -81,12 +81,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -131,12 +131,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -181,12 +181,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -231,12 +231,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+		protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
 		{
-			EventHandler p = _canExecuteChanged;
-			if (p != null)
+			EventHandler handler = _canExecuteChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 

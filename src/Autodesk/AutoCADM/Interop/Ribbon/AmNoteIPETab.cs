@@ -49,12 +49,12 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			}
 		}
 
-		protected virtual void raise_PropertyChanged(object value0, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			PropertyChangedEventHandler p = _propertyChanged;
-			if (p != null)
+			PropertyChangedEventHandler handler = _propertyChanged;
+			if (handler != null)
 			{
-				p(value0, value1);
+				handler(sender, e);
 			}
 		}
 

@@ -48,12 +48,12 @@ public partial class BalloonSettingsCommand : ICommand
         }
     }
 
-    protected virtual void raise_CanExecuteChanged(object value0, EventArgs value1)
+    protected virtual void raise_CanExecuteChanged(object sender, EventArgs e)
     {
         // Copying to a local first means a handler removed on another thread between the check and
         // the call cannot cause a null call.
         EventHandler handler = CanExecuteChanged;
-        handler?.Invoke(value0, value1);
+        handler?.Invoke(sender, e);
     }
     public virtual void Execute(object parameter)
     {

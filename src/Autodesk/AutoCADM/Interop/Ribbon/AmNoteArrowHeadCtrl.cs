@@ -20,19 +20,19 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
         {
             // Linear search that returns the first non-null entry whose Type matches. Null slots
             // are skipped.
-            int x = 0;
+            int index = 0;
 
             if (0 < mArrowHeads.Count)
             {
-                while (mArrowHeads[x] == null || mArrowHeads[x].Type != arrowType)
+                while (mArrowHeads[index] == null || mArrowHeads[index].Type != arrowType)
                 {
-                    x++;
+                    index++;
                     // Returns null when no entry matches. An empty collection also returns null
                     // through the final return.
-                    if (x >= mArrowHeads.Count)
+                    if (index >= mArrowHeads.Count)
                         return null;
                 }
-                return mArrowHeads[x];
+                return mArrowHeads[index];
             }
 
             return null;

@@ -75,7 +75,7 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 
 		private string stdName;
 
-		private string symStdClassNmae;
+		private string symStdClassName;
 
 		/// <summary>
 		/// Starts empty; callers fill it through ObjIds, which hands out the live collection.
@@ -86,7 +86,7 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 		{
 			symbolType = type;
 			stdName = standard;
-			symStdClassNmae = className;
+			symStdClassName = className;
 			objIds = new Collection<IntPtr>();
 		}
 
@@ -94,7 +94,7 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 
 		public string Standard => stdName;
 
-		public string SymStdClassName => symStdClassNmae;
+		public string SymStdClassName => symStdClassName;
 
 		public Collection<IntPtr> ObjIds => objIds;
 
@@ -108,7 +108,7 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 
 		private string mSymStdClassName;
 
-		private Collection<int> mRecentUsedIdices;
+		private Collection<int> mRecentUsedIndices;
 
 		private Collection<SymbolLibDatum> mSymbols;
 
@@ -146,7 +146,7 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 			mSymbolType = type;
 			mStdName = standard;
 			mSymStdClassName = className;
-			mRecentUsedIdices = new Collection<int>();
+			mRecentUsedIndices = new Collection<int>();
 			mSymbols = new Collection<SymbolLibDatum>();
 		}
 
@@ -160,7 +160,7 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 		/// Positions into SymLibs for recently used symbols; an index stays valid only while
 		/// SymLibs keeps its order.
 		/// </summary>
-		public Collection<int> RecIndices => mRecentUsedIdices;
+		public Collection<int> RecIndices => mRecentUsedIndices;
 
 		public Collection<SymbolLibDatum> SymLibs => mSymbols;
 

@@ -12,8 +12,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
         /// </summary>
         internal unsafe AcMeDbAccess* GetImpObj()
         {
-            System.IntPtr intPtr = base.UnmanagedObject;
-            return (AcMeDbAccess*)intPtr.ToPointer();
+            return (AcMeDbAccess*)base.UnmanagedObject.ToPointer();
         }
 
         /// <summary>

@@ -43,8 +43,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
         /// </summary>
         internal unsafe DbRef* GetImpObj()
         {
-            System.IntPtr intPtr = base.UnmanagedObject;
-            return (DbRef*)intPtr.ToPointer();
+            return (DbRef*)base.UnmanagedObject.ToPointer();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
     {
         public unsafe static ErrCode ToErrCode(int* pt)
         {
-            return (ErrCode)(*(int*)pt);
+            return (ErrCode)(*pt);
         }
     }
 
@@ -107,7 +107,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
                 // The native object is destroyed in place and then its 32-byte block is freed; the
                 // size must match the native allocation, and the destroy must come first or the
                 // value's own resources leak.
-                Module1.delete((void*)imVariant, 32uL);
+                Module1.delete(imVariant, 32uL);
                 m_ImpVariant = null;
             }
 
@@ -139,17 +139,17 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
                 // type reads as false instead of failing.
                 bool* ptr = Module1.RxValueCastBool(m_ImpVariant);
                 GC.KeepAlive(this);
-                int result;
+                bool result;
                 if (ptr != null)
                 {
-                    result = (*(byte*)ptr != 0) ? 1 : 0;
+                    result = *(byte*)ptr != 0;
                 }
                 else
                 {
-                    result = 0;
+                    result = false;
                 }
 
-                return (byte)result != 0;
+                return result;
             }
         }
 
@@ -164,7 +164,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
                 int result;
                 if (ptr != null)
                 {
-                    result = *(int*)ptr;
+                    result = *ptr;
                 }
                 else
                 {
@@ -185,7 +185,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
                 GC.KeepAlive(this);
                 if (ptr != null)
                 {
-                    result = *(double*)ptr;
+                    result = *ptr;
                 }
 
                 return result;
@@ -312,8 +312,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
         {
             // Returns the raw native pointer without a null check; using it after the wrapper's
             // native object is gone is undefined.
-            IntPtr unmanagedObject = base.UnmanagedObject;
-            void* result = unmanagedObject.ToPointer();
+            void* result = base.UnmanagedObject.ToPointer();
             GC.KeepAlive(this);
             return (G3vColumnProperties*)result;
         }
@@ -327,7 +326,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
 
         private unsafe ColumnUnitType ToColumnUnitType(G3vColumnUnitType* pt)
         {
-            return (ColumnUnitType)(*(int*)pt);
+            return (ColumnUnitType)(*pt);
         }
 
         public enum ColType
@@ -439,22 +438,21 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
 
         private unsafe AcmPartPropertiesTable* GetImpObj()
         {
-            IntPtr unmanagedObject = base.UnmanagedObject;
-            void* result = unmanagedObject.ToPointer();
+            void* result = base.UnmanagedObject.ToPointer();
             GC.KeepAlive(this);
             return (AcmPartPropertiesTable*)result;
         }
 
         private unsafe ColumnProperties.ColType ToColType(G3vColumnImp.ColType* pt)
         {
-            return (ColumnProperties.ColType)(*(int*)pt);
+            return (ColumnProperties.ColType)(*pt);
         }
 
         private unsafe ExpressionErrCode ToExpErrCode(AcmPartPropertiesTable.GeExpressionErrCode* pt)
         {
             // Maps the native expression status by its integer value, so ExpressionErrCode must
             // stay in step with the native order.
-            return (ExpressionErrCode)(*(int*)pt);
+            return (ExpressionErrCode)(*pt);
         }
 
         public enum ExpressionErrCode
@@ -477,8 +475,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
 
         private unsafe AcmPPTemplateMgr* GetImpObj()
         {
-            IntPtr unmanagedObject = base.UnmanagedObject;
-            void* result = unmanagedObject.ToPointer();
+            void* result = base.UnmanagedObject.ToPointer();
             GC.KeepAlive(this);
             return (AcmPPTemplateMgr*)result;
         }
@@ -486,7 +483,7 @@ namespace Autodesk.AutoCADM.Interop.ManagedWrapper
         private static unsafe DBType ToDBType(G3vDBType* dbType)
         {
             // DBType values are matched to the native database type by integer value.
-            return (DBType)(*(int*)dbType);
+            return (DBType)(*dbType);
         }
 
         public enum DBType

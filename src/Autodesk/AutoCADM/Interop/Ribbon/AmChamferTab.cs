@@ -260,32 +260,27 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 		{
 			// The name must match the bound property exactly; a misspelt name silently leaves the
 			// control stale.
-			string propName = "CurrentChamferSize1";
-			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("CurrentChamferSize1"));
 		}
 
 		public void UpdateChamferSize2()
 		{
-			string propName = "CurrentChamferSize2";
-			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("CurrentChamferSize2"));
 		}
 
 		public void UpdateChamferSize1List()
 		{
-			string propName = "ChamferSize1List";
-			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("ChamferSize1List"));
 		}
 
 		public void UpdateChamferSize2List()
 		{
-			string propName = "ChamferSize2List";
-			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("ChamferSize2List"));
 		}
 
 		public void UpdateSpecifySizeButtonState()
 		{
-			string propName = "IsSpecifyChamferSizeAllowed";
-			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("IsSpecifyChamferSizeAllowed"));
 		}
 
 		public ObservableCollection<string> ChamferSize1List

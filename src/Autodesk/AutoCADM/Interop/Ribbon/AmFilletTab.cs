@@ -182,22 +182,19 @@ namespace Autodesk.AutoCADM.Interop.Ribbon
 
 		public void UpdateFilletSize()
 		{
-			string propName = "CurrentFilletSize";
-			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("CurrentFilletSize"));
 		}
 
 		public void UpdateFilletSizeList()
 		{
-			string propName = "FilletSizeList";
-			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("FilletSizeList"));
 		}
 
 		public void UpdateSpecifySizeButtonState()
 		{
 			// Tells bindings to re-read IsSpecifyFilletSizeAllowed; the command objects' own
 			// CanExecute is not changed by this.
-			string propName = "IsSpecifyFilletSizeAllowed";
-			raise_PropertyChanged(this, new PropertyChangedEventArgs(propName));
+			raise_PropertyChanged(this, new PropertyChangedEventArgs("IsSpecifyFilletSizeAllowed"));
 		}
 
 		public ObservableCollection<string> FilletSizeList

@@ -15,18 +15,8 @@ namespace Autodesk.AutoCADM.Interop.Windows
 		{
 			get
 			{
-				int installed;
-				if (Module1.yc() == 0)
-				{
-					installed = 0;
-				}
-				else
-				{
-					installed = 1;
-				}
 				// Any nonzero result counts as installed, including negative values.
-				bool result = installed != 0;
-				return result;
+				return Module1.yc() != 0;
 			}
 		}
 	}
